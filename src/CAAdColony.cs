@@ -1,10 +1,8 @@
 using System;
 using System.Runtime.CompilerServices;
-using Helpers;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using ConsoliDLL;
-using AdColony;
 
 //***************Start OF CAAdColony Network *************** 
 class CAAdColony : AdNetwork

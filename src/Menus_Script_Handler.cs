@@ -2,10 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
-using UnityEngine.Purchasing;
-using UnityEngine.Advertisements;
 using DG.Tweening;
 public class Menus_Script_Handler : MonoBehaviour, IGSSInAppPurchases
 {

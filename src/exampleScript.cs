@@ -1,4 +1,3 @@
-using UnityEngine.Purchasing;
 using UnityEngine;
 
 
@@ -16,51 +15,51 @@ public class exampleScript : MonoBehaviour, IGSSInAppPurchases {
 	}
 
 	public void purchaseIAppItem(){
-		PELDERIXInAppPurchases.PurchaseItem ("com.pelderix.policesniperguard.unlockallguns", this);
+		GSSInAppPurchases.PurchaseItem ("com.pelderix.policesniperguard.unlockallguns", this);
 	}
 
 	public void showBanner(){
 		Debug.Log ("Showing Banner.");
-		ConsoliPELDERIXUtills.showBanner();
+		ConsoliGSSUtills.showBanner();
 	}
 
 
 	public void hideBanner(){
 		Debug.Log ("Hiding Banner.");
-		ConsoliPELDERIXUtills.hideBanner();
+		ConsoliGSSUtills.hideBanner();
 	}
 
 
 	public void showExitAd(){
-		ConsoliPELDERIXUtills.showExitAd ();
-		ConsoliPELDERIXUtills.logScreen ("showExitAd");
+		ConsoliGSSUtills.showExitAd ();
+		ConsoliGSSUtills.logScreen ("showExitAd");
 	}
 
 	public void showRewardedVideo(){
-		ConsoliPELDERIXUtills.showRewardedVideo ();
+		ConsoliGSSUtills.showRewardedVideo ();
 	}
 
 	public void showPauseAd(){
-		ConsoliPELDERIXUtills.showAd(3);
+		ConsoliGSSUtills.showAd(3);
 	}
 	public void showGamePlayAd(){
-		ConsoliPELDERIXUtills.showAd(2);
+		ConsoliGSSUtills.showAd(2);
 	}
 	public void showMainMenu(){
-		ConsoliPELDERIXUtills.showAd(1);
+		ConsoliGSSUtills.showAd(1);
 	}
 
 	public void logEvent(){
-		ConsoliPELDERIXUtills.logScreen ("testScene");
+		ConsoliGSSUtills.logScreen ("testScene");
 	}
 
 	public void sendFeedbackEmail(){
-		ConsoliPELDERIXUtills.sendFeedbackEmail ();
+		ConsoliGSSUtills.sendFeedbackEmail ();
 	}
 
 
 	public void rateApp(){
-		ConsoliPELDERIXUtills.openRateApp ();
+		ConsoliGSSUtills.openRateApp ();
 	}
 
 	public void showAcievements(){
@@ -72,7 +71,7 @@ public class exampleScript : MonoBehaviour, IGSSInAppPurchases {
 	}
 
 	public void showPanelView(){
-		ConsoliPELDERIXUtills.showPanelView (4);
+		ConsoliGSSUtills.showPanelView (4);
 	}
 
 	#region IAppReceiver

@@ -1,0 +1,4 @@
+using UnityEngine;
+
+public class Simple_Arrow_LookAt : MonoBehaviour {
+}
