@@ -777,7 +777,7 @@ public class Gameplay_Script_Handler : MonoBehaviour {
 			SceneManager.LoadScene (0);
 		}
 
-		if(SceneManager.GetActiveScene().name == "Level4")
+		else if(SceneManager.GetActiveScene().name == "Level4")
 		{
 			// comingFromGp is set before returning to scene 0 at the end of Level4, Level10 and
 			// Level15.

@@ -67,14 +67,30 @@ static class Host
         foreach (string s in new[] { "Button Sound", "Level Complete Sound", "Level Fail Sound", "Rain", "ThunderStorm", "People Screaming" })
             Sound(s);
         Gameplay_Script_Handler gsh = Add<Gameplay_Script_Handler>("Gameplay_Script");
-        gsh.csh = Wire(Add<Cut_Scene_Handler>());
+        gsh.csh = Add<Cut_Scene_Handler>();
         gsh.audio = new[] { Add<AudioListener>() };
         Wire(gsh);
+        gsh.csh.cutSceneLevel1 = gsh.cutSceneLevel1;
+        gsh.csh.contract_image = gsh.contract_image;
+        gsh.vcs = Add<Vehicle_Controls_Selected>("Vehicle");
+        gsh.vcs.gsh = gsh;
+        gsh.vcs.vcc = Add<EVP.VehicleCameraController>();
+        gsh.vcs.simpleJoystick_Horizontal = Add<CnControls.SimpleJoystick>();
+        gsh.vcs.simpleJoystick_Vertical = Add<CnControls.SimpleJoystick>();
+        Wire(gsh.vcs);
         foreach (GameObject dialog in new[] { gsh.objective_dailoug, gsh.secDialoug })
             Make("Text", Make("Panel", dialog)).AddComponent<Text>();
         for (int i = 0; i < loadingImages; i++) Make("Loading " + i, gsh.loadingScreenObject, false);
         gsh.cutSceneCamera.AddComponent<SWS.splineMove>().enabled = false;
         gsh.cutSceneCamera.AddComponent<Animator>().enabled = false;
         return gsh;
+    }
+}
+
+static class TransformExtensions
+{
+    public static System.Collections.Generic.IEnumerable<Transform> children(this Transform t)
+    {
+        for (int i = 0; i < t.childCount; i++) yield return t.GetChild(i);
     }
 }

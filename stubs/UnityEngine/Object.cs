@@ -14,8 +14,10 @@ namespace UnityEngine
 
         public static implicit operator bool(Object o)
         {
-            return !ReferenceEquals(o, null) && !o.destroyed;
+            return !ReferenceEquals(o, null) && !o.IsDestroyed;
         }
+
+        internal virtual bool IsDestroyed { get { return destroyed; } }
 
         public static T Instantiate<T>(T original) where T : Object
         {
@@ -116,6 +118,7 @@ namespace UnityEngine
         public Transform transform { get { return gameObject.transform; } }
         public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
         public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
+        internal override bool IsDestroyed { get { return gameObject == null || gameObject.destroyed; } }
 
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
 
