@@ -81,6 +81,7 @@ static class Host
         foreach (GameObject dialog in new[] { gsh.objective_dailoug, gsh.secDialoug })
             Make("Text", Make("Panel", dialog)).AddComponent<Text>();
         for (int i = 0; i < loadingImages; i++) Make("Loading " + i, gsh.loadingScreenObject, false);
+        gsh.parkingImage.fillAmount = 0f;
         gsh.cutSceneCamera.AddComponent<SWS.splineMove>().enabled = false;
         gsh.cutSceneCamera.AddComponent<Animator>().enabled = false;
         return gsh;
