@@ -384,4 +384,105 @@ public class TriggerTests
         EngineHost.Frame();
         Assert.False(truck.GetComponent<Rigidbody>().isKinematic || second.inSecondTigger);
     }
+
+    [Fact]
+    public void T8_PaintingPatchesAndTheFinalSpot()
+    {
+        Gameplay_Script_Handler gsh = Host.Gameplay("Level8");
+        PainterDetectionScript patch = Host.Wire(Spot("Road Painter Hint (22)", 2).AddComponent<PainterDetectionScript>());
+        PainterDetectionScript final = Host.Wire(Spot("Parking Spot Final", 2).AddComponent<PainterDetectionScript>());
+        patch.transform.SetParent(Host.Make("Part 1 (21)").transform);
+        patch.transform.GetChild(0).gameObject.SetActive(false);
+        patch.paintColor_Yellow = true;
+        final.gsh = gsh;
+        GameObject painter = Spot("Road Painter", 0, "Road Painter");
+        EngineHost.Frame();
+        Send(patch, "OnTriggerEnter", painter);
+        Assert.True(patch.paintColor_Y.activeSelf && patch.transform.GetChild(0).gameObject.activeSelf && patch.parkingSpot.activeSelf);
+        Assert.False(patch.GetComponent<MeshRenderer>().enabled || patch.paintColor_W.activeSelf);
+        EngineHost.Run(0.6f);
+        Assert.False(patch.GetComponent<BoxCollider>().enabled);
+        Send(patch, "OnTriggerExit", painter);
+        Assert.False(patch.paintColor_Y.activeSelf);
+        Send(final, "OnTriggerEnter", painter);
+        EngineHost.Run(2.1f);
+        Assert.True(gsh.level_complete.activeSelf);
+    }
+
+    [Theory]
+    [InlineData("Level8", false, 21)]
+    [InlineData("Level10", false, 10)]
+    [InlineData("Level14", true, 37)]
+    public void T9_RoadPaintGroupsCountToTheSceneTotal(string level, bool twoSided, int total)
+    {
+        Host.Reset(level);
+        AudioSource sound = Host.Sound("Applying Paint Sound");
+        RoadPainterDetector painter = Host.Wire(Host.Add<RoadPainterDetector>());
+        painter.twoSidedRoad = twoSided;
+        painter.paintColor_White = !twoSided;
+        painter.paintedTiles = total - 1;
+        GameObject group = Spot("Part 1", 0, "Paint_White");
+        group.AddComponent<IsRoadPaintingHintPainted>();
+        GameObject a = Spot("Road Painter Hint (1)", 2), b = Spot("Road Painter Hint (2)", 2);
+        a.transform.SetParent(group.transform);
+        b.transform.SetParent(group.transform);
+        a.transform.GetChild(1).gameObject.SetActive(false);
+        EngineHost.Frame();
+        Send(painter, "OnTriggerEnter", a);
+        Send(painter, "OnTriggerExit", a);
+        EngineHost.Frame();
+        Assert.True(sound.isPlaying && painter.paintColor_W.activeSelf && a.transform.GetChild(1).gameObject.activeSelf);
+        Assert.Equal(total - 1, painter.paintedTiles);
+        Assert.False(painter.finalParkingSpot.activeSelf);
+        Send(painter, "OnTriggerEnter", b);
+        Send(painter, "OnTriggerExit", b);
+        Send(painter, "OnTriggerExit", b);
+        Assert.Equal(total, painter.paintedTiles);
+        EngineHost.Frame();
+        Assert.True(painter.finalParkingSpot.activeSelf);
+        Assert.Equal(twoSided, painter.finalParkingSpot2.activeSelf);
+    }
+
+    [Fact]
+    public void T10_PainterPanelsAndFinale()
+    {
+        Gameplay_Script_Handler gsh = Host.Gameplay("Level4");
+        Host.Sound("Applying Paint Sound");
+        AudioSource fireworks = Host.Sound("FireWorks");
+        PainterScript_Handler painter = Host.Wire(Host.Add<PainterScript_Handler>());
+        painter.gsh = gsh;
+        gsh.main_camera.SetActive(true);
+        EngineHost.Frame();
+        painter.door_painter_button();
+        painter.wall_painter_button();
+        Assert.True(painter.wallPainter_Panel.activeSelf);
+        Assert.False(painter.roofPainter_Panel.activeSelf || painter.doorPainter_Panel.activeSelf);
+        painter.donePainting();
+        Assert.True(painter.fireWorks.activeSelf);
+        EngineHost.Run(0.3f);
+        Assert.True(fireworks.isPlaying && gsh.second_camera.activeSelf);
+        EngineHost.Run(4.5f);
+        Assert.True(painter.levelCompleteCamera.activeSelf);
+        Assert.False(gsh.main_camera.activeSelf || gsh.second_camera.activeSelf || gsh.third_camera.activeSelf);
+        EngineHost.Run(8f);
+        Assert.False(fireworks.isPlaying);
+        Assert.True(gsh.level_complete.activeSelf);
+    }
+
+    [Fact]
+    public void T11_PainterTutorialOncePerInstall()
+    {
+        Host.Reset("Level8");
+        PainterCamera_Effect effect = Host.Wire(Host.Add<PainterCamera_Effect>());
+        Animator animator = effect.buttonAni.AddComponent<Animator>();
+        animator.enabled = false;
+        GameObject painter = Spot("Road Painter", 0, "Road Painter");
+        painter.AddComponent<Rigidbody>();
+        Send(effect, "OnTriggerEnter", painter);
+        Assert.True(animator.enabled && painter.GetComponent<Rigidbody>().isKinematic);
+        Assert.Equal(1, PlayerPrefs.GetInt("painter_Tut"));
+        animator.enabled = painter.GetComponent<Rigidbody>().isKinematic = false;
+        Send(effect, "OnTriggerEnter", painter);
+        Assert.False(animator.enabled || painter.GetComponent<Rigidbody>().isKinematic);
+    }
 }
