@@ -196,7 +196,7 @@ public class TriggerTests
         gsh.vcs.busDoorStatus = true;
         EngineHost.Run(0.6f);
         Assert.True(go.GetComponent<Rigidbody>().isKinematic && worker.GetComponent<Animator>().GetBool("constructorWorker_Walk"));
-        Assert.False(bus.arrow.activeSelf);
+        Assert.False(bus.arrow.activeSelf || worker.transform.position.z > 0f);
         EngineHost.Run(2f);
         Assert.True(worker.transform.position.z > 0.5f);
         EngineHost.Run(4.5f);

@@ -19,10 +19,9 @@ namespace UnityEngine
 
         internal virtual bool IsDestroyed { get { return destroyed; } }
 
-        public static T Instantiate<T>(T original) where T : Object
+        public static GameObject Instantiate(GameObject original)
         {
-            GameObject go = original as GameObject;
-            return go == null ? original : (T)(Object)go.Clone(null);
+            return original.Clone(null);
         }
     }
 
@@ -43,8 +42,6 @@ namespace UnityEngine
             components.Add(transform);
             all.Add(this);
         }
-
-        public GameObject() : this("New Game Object") { }
 
         public bool activeSelf { get { return active; } }
         public bool activeInHierarchy
