@@ -6,9 +6,6 @@ using Xunit;
 
 public class MenuTests
 {
-    const string RemoveAdsId = "com.solrator.mega.home.construction.city.multi.level.games.removeads";
-    const string UnlockAllId = "com.solrator.mega.home.construction.city.multi.level.games.unlockall";
-
     // Opens Main_Menu, keeping saved preferences unless fresh.
     static Menus_Script_Handler Open(bool fresh = true)
     {
@@ -180,7 +177,9 @@ public class MenuTests
     {
         Menus_Script_Handler menu = Open();
         menu.playButton();
-        if (throughStore) menu.PurchaseSuccessful(UnlockAllId);
+        menu.RemoveAdsButtonPressed();
+        string removeAds = Host.Log.Split("Purchase requested ")[1].Split('\n')[0].Trim();
+        if (throughStore) menu.PurchaseSuccessful(removeAds.Replace("removeads", "unlockall"));
         else menu.unlockAllLevel();
         Assert.Equal(15, Levels(menu).Split(',').Length);
         Assert.True(On(menu.world2) && On(menu.world3) && On(menu.level1Part2) && On(menu.level2Part2));

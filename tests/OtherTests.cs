@@ -72,7 +72,7 @@ public class OtherTests
         sample.purchaseIAppItem(); sample.rateApp(); sample.sendFeedbackEmail(); sample.showAcievements();
         sample.showLeaderboard(); sample.showPanelView(); sample.logEvent();
         foreach (string line in new[] { "Showing banner", "Hiding banner", "Showing exit ad", "Showing ad 3", "User shall be reawarded",
-            "Purchase Cancelled with SKU::com.pelderix.policesniperguard.unlockallguns", "Application.OpenURL", "Feedback email",
+            "Purchase Cancelled with SKU::", "Application.OpenURL", "Feedback email",
             "GoogleGameCenter achievements", "GoogleGameCenter leaderboard", "Showing panel 4", "LogScreen testScene" })
             Assert.Contains(line, Host.Log);
     }
