@@ -55,6 +55,15 @@ static class Host
         return go.GetComponent<T>() ?? go.AddComponent<T>();
     }
 
+    // The level is not complete after the given time, and is 0.3 s later.
+    public static void CompletesAfter(Gameplay_Script_Handler gsh, float seconds)
+    {
+        EngineHost.Run(seconds);
+        Xunit.Assert.False(gsh.level_complete.activeSelf);
+        EngineHost.Run(0.3f);
+        Xunit.Assert.True(gsh.level_complete.activeSelf);
+    }
+
     public static string TextOf(GameObject dialog)
     {
         return dialog.transform.GetChild(0).GetChild(0).GetComponent<Text>().text;

@@ -131,10 +131,7 @@ public class TriggerTests
         Assert.True(gsh.painterStateDone && pt.vcs.using_RoadPainter && pt.painterHint.activeSelf && pt.roadForPainting.activeSelf);
         Assert.False(pt.csh.roadRollerMovementControls.activeSelf || gsh.level_complete.activeSelf);
         Send(pt, "OnTriggerEnter", last);
-        EngineHost.Run(2.1f + 11.8f);
-        Assert.False(gsh.level_complete.activeSelf);
-        EngineHost.Run(0.3f);
-        Assert.True(gsh.level_complete.activeSelf);
+        Host.CompletesAfter(gsh, 2.1f + 11.8f);
     }
 
     [Fact]
@@ -209,10 +206,7 @@ public class TriggerTests
         gsh.vcs.busDoorStatus = true;
         EngineHost.Run(0.6f);
         Assert.True(rider.activeSelf && rider.GetComponent<ConstructorWorkerWalking_State>().startWalking);
-        EngineHost.Run(6.8f);
-        Assert.False(gsh.level_complete.activeSelf);
-        EngineHost.Run(0.3f);
-        Assert.True(gsh.level_complete.activeSelf);
+        Host.CompletesAfter(gsh, 6.8f);
     }
 
     [Fact]

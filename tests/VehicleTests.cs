@@ -114,10 +114,7 @@ public class VehicleTests
         EngineHost.Run(2f);
         Assert.Equal(0, vcs.dumper_counter);
         Assert.False(vcs.dumperTruck_WithAnimatorController.GetComponent<Animator>().GetBool("Dumper Truck") || vcs.dumper_Camera.activeSelf);
-        EngineHost.Run(3.8f);
-        Assert.False(gsh.level_complete.activeSelf);
-        EngineHost.Run(0.3f);
-        Assert.True(gsh.level_complete.activeSelf);
+        Host.CompletesAfter(gsh, 3.8f);
     }
 
     [Fact]
