@@ -93,7 +93,9 @@ public static class Program
             Console.WriteLine("Level" + levelNum + " is locked");
             return 0;
         }
-        menu.PlayLevel(levelNum);
+        if (levelNum == 1) menu.PlayLevel_1(1);
+        else if (levelNum == 2) menu.PlayLevel_2(1);
+        else menu.PlayLevel(levelNum);
         EngineHost.Frame();
         Console.WriteLine("Loaded scene: " + SceneManager.GetActiveScene().name);
         return 0;
