@@ -661,24 +661,29 @@ public class Gameplay_Script_Handler : MonoBehaviour {
                 PlayerPrefs.SetInt("unlockLevel", 6);
                 PlayerPrefs.SetInt("already_level_unlocked", 6);
             }
+            else if (SceneManager.GetActiveScene().name == "Level6" && PlayerPrefs.GetInt("already_level_unlocked") == 6 && PlayerPrefs.GetInt("unlockLevel") < 15)
+            {
+                // already_level_unlocked stays at 6, the value Level7's branch reads.
+                PlayerPrefs.SetInt("unlockLevel", 7);
+            }
             else if (SceneManager.GetActiveScene().name == "Level7" && PlayerPrefs.GetInt("already_level_unlocked") == 6 && PlayerPrefs.GetInt("unlockLevel") < 15)
             {
-                PlayerPrefs.SetInt("unlockLevel", 7);
+                PlayerPrefs.SetInt("unlockLevel", 8);
                 PlayerPrefs.SetInt("already_level_unlocked", 7);
             }
             else if (SceneManager.GetActiveScene().name == "Level8" && PlayerPrefs.GetInt("already_level_unlocked") == 7 && PlayerPrefs.GetInt("unlockLevel") < 15)
             {
-                PlayerPrefs.SetInt("unlockLevel", 8);
+                PlayerPrefs.SetInt("unlockLevel", 9);
                 PlayerPrefs.SetInt("already_level_unlocked", 8);
             }
             else if (SceneManager.GetActiveScene().name == "Level9" && PlayerPrefs.GetInt("already_level_unlocked") == 8 && PlayerPrefs.GetInt("unlockLevel") < 15)
             {
-                PlayerPrefs.SetInt("unlockLevel", 9);
+                PlayerPrefs.SetInt("unlockLevel", 10);
                 PlayerPrefs.SetInt("already_level_unlocked", 9);
             }
             else if (SceneManager.GetActiveScene().name == "Level10" && PlayerPrefs.GetInt("already_level_unlocked") == 9 && PlayerPrefs.GetInt("unlockLevel") < 15)
             {
-                PlayerPrefs.SetInt("unlockLevel", 10);
+                PlayerPrefs.SetInt("unlockLevel", 11);
                 PlayerPrefs.SetInt("already_level_unlocked", 10);
                 PlayerPrefs.SetString("unlockWorld3", "yes");
             }

@@ -149,8 +149,8 @@ public class Menus_Script_Handler : MonoBehaviour, IGSSInAppPurchases
             panel.SetActive(true);
             panel.GetComponent<Animator>().SetBool("pop_down", true);
             panel.GetComponent<Animator>().SetBool("pop_up", false);
-            // The panel is deactivated one second later so the pop_down animation can finish
-            // playing first.
+            // The panel is deactivated one second later, unless it was opened again by then, so the
+            // pop_down animation can finish playing first.
             StartCoroutine(turn_off());
             movement_up_down = 0;
         }
@@ -161,7 +161,10 @@ public class Menus_Script_Handler : MonoBehaviour, IGSSInAppPurchases
     IEnumerator turn_off()
     {
         yield return new WaitForSeconds(1f);
-        panel.SetActive(false);
+        if (movement_up_down == 0)
+        {
+            panel.SetActive(false);
+        }
     }
 
     public void rateUSButton()
@@ -505,7 +508,7 @@ public class Menus_Script_Handler : MonoBehaviour, IGSSInAppPurchases
         }
         // A stored 0 is first raised to 1, so the first call yields 2 rather than 1, matching the
         // default of 1 that levelCheck reads when the key is missing.
-        PlayerPrefs.SetInt("unlockLevel", (PlayerPrefs.GetInt("unlockLevel") + 1));
+        PlayerPrefs.SetInt("unlockLevel", Mathf.Min(PlayerPrefs.GetInt("unlockLevel") + 1, level.Length));
         for (int levelNum = 0; levelNum < PlayerPrefs.GetInt("unlockLevel"); levelNum++)
         {
             level[levelNum].GetComponent<Button>().interactable = true;

@@ -49,6 +49,7 @@ public class ParkingTruck_Mixer : MonoBehaviour {
 		// more than once.
 		if (fillingState && (concreteMixerSlider.GetComponent<Slider> ().value == 100) && (!donewithFilling)){
 			donewithFilling = true;
+			fillingState = false;
 			PlayerPrefs.SetString ("Level2Part1", "done");
 			StartCoroutine (delayed_levelComplete ());
 		}

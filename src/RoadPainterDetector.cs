@@ -140,7 +140,7 @@ public class RoadPainterDetector : MonoBehaviour {
                 paintColor_W.SetActive(false);
 
             }
-            if (col.transform.parent.tag == "Paint_White" || col.transform.parent.tag == "Paint_Yellow") {
+            if (col.transform.parent && (col.transform.parent.tag == "Paint_White" || col.transform.parent.tag == "Paint_Yellow")) {
                 bool tmp = false;
                 if (!col.transform.parent.GetComponent<IsRoadPaintingHintPainted>().isHintCompleted) {
                     for (int i = 0; i < col.transform.parent.childCount; i++) {
@@ -166,7 +166,7 @@ public class RoadPainterDetector : MonoBehaviour {
     IEnumerator delayed_Road_Painted(GameObject temp) {
 
         temp.GetComponent<MeshRenderer>().enabled = false;
-        if (paintColor_Yellow) {
+        if (paintColor_Yellow && !paintColor_White) {
             temp.transform.GetChild(0).gameObject.SetActive(true);
         }
         if (paintColor_White) {

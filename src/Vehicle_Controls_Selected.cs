@@ -304,7 +304,7 @@ public class Vehicle_Controls_Selected : MonoBehaviour {
 					}
 
 				} else if (simpleJoystick_Vertical.HorizintalAxis_Value == 1f && simpleJoystick_Vertical.joystickPress_state && simpleJoystick_Vertical.HorizintalAxis.Name.Equals ("Horizontal")) {
-					if (rope_Propeller.transform.localPosition.y == -420.0f) {
+					if (rope_Propeller.transform.localPosition.y <= -420.0f) {
 						atEndofPropeller_Movement_start = false;
 						atEndofPropeller_Movement_edge = true;
 					} else if (!atEndofPropeller_Movement_edge) {
@@ -465,10 +465,12 @@ public class Vehicle_Controls_Selected : MonoBehaviour {
 		}
 	}
 	/// <summary>
-	/// true shows the particles and starts the loop; false only hides the particles.
+	/// true shows the particles and starts the loop; false only hides the particles. Neither runs
+	/// if the tipper was moved the other way in the meantime.
 	/// </summary>
 	IEnumerator delayedDumperRoadTar(bool temp){
 		yield return new WaitForSeconds(2f);
+		if (temp != tipperUp) yield break;
 		if (temp) {
 			GameObject.Find ("Dumper Dumping Sound Looping").GetComponent<AudioSource> ().Play ();
 

@@ -14,6 +14,10 @@ public class exampleScript : MonoBehaviour, IGSSInAppPurchases {
 		ConsoliAds.onRewardedVideoAdCompletedEvent += onRewardedVideoAdCompleted;
 	}
 
+	void OnDestroy(){
+		ConsoliAds.onRewardedVideoAdCompletedEvent -= onRewardedVideoAdCompleted;
+	}
+
 	public void purchaseIAppItem(){
 		GSSInAppPurchases.PurchaseItem ("com.pelderix.policesniperguard.unlockallguns", this);
 	}

@@ -190,10 +190,11 @@ public class GameplayTests
     [InlineData("Level2", 2, "Level2Tasks", 3, "")]
     [InlineData("Level2", 2, "", 0, "")]
     [InlineData("Level4", 4, "", 5, "unlockWorld2")]
-    [InlineData("Level10", 9, "", 10, "unlockWorld3")]
+    [InlineData("Level10", 9, "", 11, "unlockWorld3")]
     [InlineData("Level11", 10, "", 12, "")]
     [InlineData("Level3", 5, "", 0, "")]
-    [InlineData("Level7", 6, "", 7, "")]
+    [InlineData("Level6", 6, "", 7, "")]
+    [InlineData("Level7", 6, "", 8, "")]
     public void G4_UnlockRules(string level, int already, string tasks, int unlocked, string world)
     {
         Gameplay_Script_Handler gsh = Host.Gameplay(level);

@@ -207,6 +207,8 @@ public class MenuTests
         for (int i = 0; i < 5; i++) menu.unlockNextLevel();
         Assert.Equal("yes", PlayerPrefs.GetString("unlockWorld3"));
         Assert.True(On(menu.world3));
+        for (int i = 0; i < 6; i++) menu.unlockNextLevel();
+        Assert.Equal(15, PlayerPrefs.GetInt("unlockLevel"));
     }
 
     [Fact]

@@ -213,7 +213,7 @@ public class TriggerTests
     public void T3_MixerFillsThenPoursAtTheFinalSpot()
     {
         Gameplay_Script_Handler gsh = Host.Gameplay("Level2");
-        Host.Sound("Dumper Dumping Sound");
+        AudioSource pour = Host.Sound("Dumper Dumping Sound");
         Host.Make("Spawn Here").transform.position = new Vector3(9f, 0f, 9f);
         GameObject truck = Host.Make("Mixer Truck");
         truck.AddComponent<Rigidbody>();
@@ -235,7 +235,9 @@ public class TriggerTests
         Send(mixer, "OnTriggerStay", spot);
         EngineHost.Run(13f);
         Assert.Equal("done", PlayerPrefs.GetString("Level2Part1"));
+        pour.Stop();
         EngineHost.Run(2.1f);
+        Assert.False(pour.isPlaying);
         Assert.True(gsh.level_complete.activeSelf);
 
         mixer.level2_Part2();

@@ -71,17 +71,17 @@ public class VehicleTests
         vcs.rotationValue_Crane = 5f;
         vcs.propeller_MovementSpeed = 10f;
         vcs.crane_HandMovementSpeed = 1f;
-        vcs.rope_Propeller.transform.localPosition = new Vector3(0f, -400f, 0f);
+        vcs.rope_Propeller.transform.localPosition = new Vector3(0f, -405f, 0f);
         vcs.crane_handMovement.transform.localPosition = new Vector3(-20f, 0f, 0f);
         Stick(vcs.simpleJoystick_Horizontal, 1f, 0f);
         Stick(vcs.simpleJoystick_Vertical, 1f, 0f);
         EngineHost.Run(0.2f);
         Assert.Equal(new Vector3(270f, 50f, 0f).ToString(), vcs.craneRotatableBody.transform.localEulerAngles.ToString());
-        Assert.Equal(-420f, vcs.rope_Propeller.transform.localPosition.y);
+        Assert.Equal(-425f, vcs.rope_Propeller.transform.localPosition.y);
         Assert.True(vcs.atEndofPropeller_Movement_edge);
         vcs.simpleJoystick_Vertical.HorizintalAxis_Value = -1f;
         EngineHost.Run(0.8f);
-        Assert.Equal(-60f, vcs.rope_Propeller.transform.localPosition.y);
+        Assert.Equal(-55f, vcs.rope_Propeller.transform.localPosition.y);
         Assert.True(vcs.atEndofPropeller_Movement_start);
         Stick(vcs.simpleJoystick_Vertical, 0f, -1f);
         EngineHost.Run(0.4f);
@@ -134,6 +134,11 @@ public class VehicleTests
         Assert.True(vcs.tarParticles.activeSelf);
         EngineHost.Run(2.1f);
         Assert.False(vcs.tarParticles.activeSelf);
+        vcs.dumperTruck_ControllerRoadPatcher();
+        EngineHost.Run(1f);
+        vcs.dumperTruck_ControllerRoadPatcher();
+        EngineHost.Run(2.1f);
+        Assert.False(loop.isPlaying || vcs.tarParticles.activeSelf);
     }
 
     [Fact]
