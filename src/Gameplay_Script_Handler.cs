@@ -94,16 +94,14 @@ public class Gameplay_Script_Handler : MonoBehaviour {
 		Time.timeScale = 1;
 		PlayerPrefs.SetInt("ChartBoastPart", 1);
 		Debug.Log(PlayerPrefs.GetString("Level1Part1"));
-		Scene currentScene = SceneManager.GetActiveScene();
-		Debug.Log(currentScene.name);
+		Debug.Log(SceneManager.GetActiveScene().name);
 		Debug.Log(PlayerPrefs.GetString("playLevel1"));
 		// Level1 is played in two passes through the same scene. Once Level1Part1 is "done" and
 		// the level is not being replayed from the start, the cutscene is skipped and the truck is
 		// placed at TruckPostion for the second part.
 		if (PlayerPrefs.GetString("Level1Part1") == "done")//level 1
 		{
-			Scene currentScene1 = SceneManager.GetActiveScene();
-			if ((currentScene1.name == "Level1") && (PlayerPrefs.GetString("playLevel1") != "yes"))
+			if ((SceneManager.GetActiveScene().name == "Level1") && (PlayerPrefs.GetString("playLevel1") != "yes"))
 			{	
 				level1Part2();
 			}
@@ -111,17 +109,15 @@ public class Gameplay_Script_Handler : MonoBehaviour {
 		// Level2 follows the same two-pass rule as Level1, keyed on Level1Part2 and playLevel2.
 		if (PlayerPrefs.GetString("Level1Part2") == "done")//level 2
 		{
-			Scene currentScene1 = SceneManager.GetActiveScene();
-			if ((currentScene1.name == "Level2") && (PlayerPrefs.GetString("playLevel2") != "yes"))
+			if ((SceneManager.GetActiveScene().name == "Level2") && (PlayerPrefs.GetString("playLevel2") != "yes"))
 			{
 				level2Part2();
 			}
 		}
 		ConsoliAds.Instance.LogScreen("User started playing : " + SceneManager.GetActiveScene().name);
 
-			Scene currentScene2 = SceneManager.GetActiveScene();
 			
-			if(currentScene2.name == "Level9")
+			if(SceneManager.GetActiveScene().name == "Level9")
 			{
 				GameObject.Find("Rain").GetComponent<AudioSource>().Play();
 				StartCoroutine(delayedThunder());
@@ -146,8 +142,8 @@ public class Gameplay_Script_Handler : MonoBehaviour {
 		escavatorSand.SetActive(false);
 		// The truck's position and rotation are copied from the marker, so the second part starts
 		// wherever TruckPostion sits in the scene.
-		truck.transform.position = new Vector3(TruckPostion.transform.position.x, TruckPostion.transform.position.y, TruckPostion.transform.position.z);
-		truck.transform.eulerAngles = new Vector3(TruckPostion.transform.eulerAngles.x, TruckPostion.transform.eulerAngles.y, TruckPostion.transform.eulerAngles.z);
+		truck.transform.position = TruckPostion.transform.position;
+		truck.transform.eulerAngles = TruckPostion.transform.eulerAngles;
 	}
 	private void level2Part2()
 	{
@@ -156,8 +152,8 @@ public class Gameplay_Script_Handler : MonoBehaviour {
 		destinationHelpers.SetActive(true);
 		parkingSpot_withEscavator.SetActive(false);
 		show_all_game_play_buttons();
-		truck.transform.position = new Vector3(TruckPostion.transform.position.x, TruckPostion.transform.position.y, TruckPostion.transform.position.z);
-		truck.transform.eulerAngles = new Vector3(TruckPostion.transform.eulerAngles.x, TruckPostion.transform.eulerAngles.y, TruckPostion.transform.eulerAngles.z);
+		truck.transform.position = TruckPostion.transform.position;
+		truck.transform.eulerAngles = TruckPostion.transform.eulerAngles;
 		truck.GetComponent<ParkingTruck_Mixer>().level2_Part2();
 		show_all_game_play_buttons();
 	}
@@ -347,57 +343,44 @@ public class Gameplay_Script_Handler : MonoBehaviour {
 		objective_text ();
 	}
 	private void objective_text () {
-		Scene currentScene1 = SceneManager.GetActiveScene ();
-		if (currentScene1.name == "Level2") {
+		if (SceneManager.GetActiveScene ().name == "Level2") {
 			objective_dailoug.transform.GetChild (0).GetChild (0).GetComponent<Text> ().text = "把混凝土装到搅拌车里。";
 		}
-		Scene currentScene2 = SceneManager.GetActiveScene ();
-		if (currentScene2.name == "Level3") {
+		if (SceneManager.GetActiveScene ().name == "Level3") {
 			objective_dailoug.transform.GetChild (0).GetChild (0).GetComponent<Text> ().text = "使用起重机将混凝土移动到房子。";
 		}
-		Scene currentScene3 = SceneManager.GetActiveScene ();
-		if (currentScene3.name == "Level4") {
+		if (SceneManager.GetActiveScene ().name == "Level4") {
 			objective_dailoug.transform.GetChild (0).GetChild (0).GetComponent<Text> ().text = "根据需要选择颜色方案。";
 		}
-		Scene currentScene4 = SceneManager.GetActiveScene ();
-		if (currentScene4.name == "Level5") {
+		if (SceneManager.GetActiveScene ().name == "Level5") {
 			objective_dailoug.transform.GetChild (0).GetChild (0).GetComponent<Text> ().text = "把道路施工人运送到越野区域。";
 		}
-		Scene currentScene5 = SceneManager.GetActiveScene ();
-		if (currentScene5.name == "Level6") {
+		if (SceneManager.GetActiveScene ().name == "Level6") {
 			objective_dailoug.transform.GetChild (0).GetChild (0).GetComponent<Text> ().text = "将焦油倾倒在混凝土上以开始铺设路面。";
 		}
-		Scene currentScene6 = SceneManager.GetActiveScene ();
-		if (currentScene6.name == "Level7") {
+		if (SceneManager.GetActiveScene ().name == "Level7") {
 			objective_dailoug.transform.GetChild (0).GetChild (0).GetComponent<Text> ().text = "使用压路机压平焦油。";
 		}
 
-		Scene currentScene7 = SceneManager.GetActiveScene ();
-		if (currentScene7.name == "Level8") {
+		if (SceneManager.GetActiveScene ().name == "Level8") {
 			objective_dailoug.transform.GetChild (0).GetChild (0).GetComponent<Text> ().text = "使用工具绘制道路指示线。";
 		}
-		Scene currentScene9 = SceneManager.GetActiveScene ();
-		if (currentScene9.name == "Level10") {
+		if (SceneManager.GetActiveScene ().name == "Level10") {
 			objective_dailoug.transform.GetChild (0).GetChild (0).GetComponent<Text> ().text = "越野路径遭到破坏，需要建成连接两个城市的完整道路。";
 		}
-		Scene currentScene10 = SceneManager.GetActiveScene ();
-		if (currentScene10.name == "Level11") {
+		if (SceneManager.GetActiveScene ().name == "Level11") {
 			objective_dailoug.transform.GetChild (0).GetChild (0).GetComponent<Text> ().text = "重要城市已经受到严重破坏，你需要通过首先清理道路以重新建造来恢复这座城市。";
 		}
-		Scene currentScene11 = SceneManager.GetActiveScene ();
-		if (currentScene11.name == "Level12") {
+		if (SceneManager.GetActiveScene ().name == "Level12") {
 			objective_dailoug.transform.GetChild (0).GetChild (0).GetComponent<Text> ().text = "使用自卸车将焦油倾倒在受损的道路上，开始重建的第一阶段。";
 		}
-		Scene currentScene12 = SceneManager.GetActiveScene ();
-		if (currentScene12.name == "Level13") {
+		if (SceneManager.GetActiveScene ().name == "Level13") {
 			objective_dailoug.transform.GetChild (0).GetChild (0).GetComponent<Text> ().text = "使用压路机在路上铺上焦油。";
 		}
-		Scene currentScene13 = SceneManager.GetActiveScene ();
-		if (currentScene13.name == "Level14") {
+		if (SceneManager.GetActiveScene ().name == "Level14") {
 			objective_dailoug.transform.GetChild (0).GetChild (0).GetComponent<Text> ().text = "使用工具绘制道路指示线。";
 		}
-		Scene currentScene14 = SceneManager.GetActiveScene ();
-		if (currentScene14.name == "Level15") {
+		if (SceneManager.GetActiveScene ().name == "Level15") {
 			objective_dailoug.transform.GetChild (0).GetChild (0).GetComponent<Text> ().text = "清除受损道路上的沙堆。";
 		}
 	}
@@ -459,8 +442,7 @@ public class Gameplay_Script_Handler : MonoBehaviour {
 	public void Ok_dailoug_pressed () {
 		objective_dailoug.SetActive (false);
 
-		Scene currentScene1 = SceneManager.GetActiveScene ();
-		if (currentScene1.name == "Level4") {
+		if (SceneManager.GetActiveScene ().name == "Level4") {
 			cutSceneCamera.GetComponent<Animator>().enabled = true;
 		}
 		// Level4 keeps the buttons hidden for 6 seconds so its cutscene camera animation can

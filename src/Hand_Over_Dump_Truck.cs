@@ -60,10 +60,9 @@ public class Hand_Over_Dump_Truck : MonoBehaviour {
     {
         if (col.transform.name.Equals("Sand_Getting_Dump_Truck_Escavator")) 
         {
-            Vector3 temp = gameObject.transform.eulerAngles;
             // The bucket counts as tipped only when its X angle is above 250 degrees. once_inStay
             // stops OnTriggerStay from starting a new coroutine on every physics step.
-            if (temp.x > 250f && sand_InHand.activeSelf && !once_inStay && !level9)
+            if (gameObject.transform.eulerAngles.x > 250f && sand_InHand.activeSelf && !once_inStay && !level9)
             {
                 once_inStay = true;
                 sandParticles.SetActive(true);

@@ -97,7 +97,7 @@ public class ObjectDictionary : UnityDictionary<string>
         {
             values.Add(new ObjectKvp(k, v));
         }
-        else if ((object)v == null)
+        else if (v == null)
         {
             values.RemoveAt(index);
         }

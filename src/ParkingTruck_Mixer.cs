@@ -90,8 +90,8 @@ public class ParkingTruck_Mixer : MonoBehaviour {
 
 			// The root is teleported onto the "Spawn Here" pose, so the scene must contain an
 			// object with that exact name.
-			MixerTruck.transform.root.transform.position = new Vector3 (GameObject.Find ("Spawn Here").transform.position.x, GameObject.Find ("Spawn Here").transform.position.y, GameObject.Find ("Spawn Here").transform.position.z);
-			MixerTruck.transform.root.transform.eulerAngles = new Vector3 (GameObject.Find ("Spawn Here").transform.eulerAngles.x, GameObject.Find ("Spawn Here").transform.eulerAngles.y, GameObject.Find ("Spawn Here").transform.eulerAngles.z);
+			MixerTruck.transform.root.position = GameObject.Find ("Spawn Here").transform.position;
+			MixerTruck.transform.root.eulerAngles = GameObject.Find ("Spawn Here").transform.eulerAngles;
 			// This key marks the whole level done, while "Level2Part1" only records the filling
 			// stage.
 			PlayerPrefs.SetString ("Level2Tasks", "done");

@@ -409,8 +409,8 @@ public class Vehicle_Controls_Selected : MonoBehaviour {
 			dumperTruck_WithAnimatorController.GetComponent<Animator> ().SetBool ("Dumper Truck", true);
 			// The sand pile takes the spawn area's world position and rotation. It is shown 2 s
 			// later.
-			sand_on_place.transform.position = new Vector3(sandFloor_SpawnArea.transform.position.x,sandFloor_SpawnArea.transform.position.y,sandFloor_SpawnArea.transform.position.z);
-			sand_on_place.transform.eulerAngles = new Vector3(sandFloor_SpawnArea.transform.eulerAngles.x,sandFloor_SpawnArea.transform.eulerAngles.y,sandFloor_SpawnArea.transform.eulerAngles.z);
+			sand_on_place.transform.position = sandFloor_SpawnArea.transform.position;
+			sand_on_place.transform.eulerAngles = sandFloor_SpawnArea.transform.eulerAngles;
 			dumperButton.GetComponent<Image> ().sprite = dumper_up;
 			StartCoroutine (delay_for_sand_place_display ());
 
@@ -568,8 +568,7 @@ public class Vehicle_Controls_Selected : MonoBehaviour {
 
 		gsh.hide_all_game_play_buttons ();
 
-		Scene currentScene = SceneManager.GetActiveScene ();
-		if (currentScene.name == "Level1") {
+		if (SceneManager.GetActiveScene ().name == "Level1") {
 			yield return new WaitForSeconds (4f);
 		}
 
