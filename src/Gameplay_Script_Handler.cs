@@ -493,10 +493,10 @@ public class Gameplay_Script_Handler : MonoBehaviour {
 		}
 	}
 
-	public void secondaryDailoug (string temp)
+	public void secondaryDailoug (string text)
 	{
 		secDialoug.SetActive (true);
-		secDialoug.transform.GetChild (0).GetChild (0).GetComponent<Text> ().text = temp;
+		secDialoug.transform.GetChild (0).GetChild (0).GetComponent<Text> ().text = text;
 	}
 
 	public void okSecondaryDialoug()
@@ -519,8 +519,8 @@ public class Gameplay_Script_Handler : MonoBehaviour {
 		GameObject.Find ("Button Sound").GetComponent<AudioSource> ().Play ();
 		// Every listed listener is turned off to silence the game while it is paused, and
 		// resume_game_play turns them all back on.
-		foreach (AudioListener temp in audio) {
-			temp.enabled = false;
+		foreach (AudioListener listener in audio) {
+			listener.enabled = false;
 		}
 		hide_all_game_play_buttons ();
 		Time.timeScale = 0;
@@ -530,8 +530,8 @@ public class Gameplay_Script_Handler : MonoBehaviour {
 
 	public void resume_game_play () {
 		GameObject.Find ("Button Sound").GetComponent<AudioSource> ().Play ();
-		foreach (AudioListener temp in audio) {
-			temp.enabled = true;
+		foreach (AudioListener listener in audio) {
+			listener.enabled = true;
 		}
 		show_all_game_play_buttons ();
 		Time.timeScale = 1;

@@ -91,7 +91,7 @@ public class HintDetected_SpawnSecond : MonoBehaviour {
 
     }
 
-    IEnumerator delayed_levelComplete(GameObject temp)
+    IEnumerator delayed_levelComplete(GameObject hintSpot)
     {
         levelCompleteCamera.SetActive(true);
 

@@ -33,13 +33,13 @@ public class Hint_Displayer_HelpUser : MonoBehaviour {
 	/// 1 opens the dialog and freezes the truck by making it kinematic. 2 closes it and releases
 	/// the truck. Other values do nothing.
 	/// </summary>
-	public void hintDisplay(int temp){
-		if (temp == 1) {
+	public void hintDisplay(int state){
+		if (state == 1) {
 			Hint_dialoug.SetActive (true);
             truck.GetComponent<Rigidbody>().isKinematic = true;
 
         }
-		if (temp == 2)
+		if (state == 2)
         {
             Hint_dialoug.SetActive(false); ;
             truck.GetComponent<Rigidbody>().isKinematic = false;

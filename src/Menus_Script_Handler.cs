@@ -198,48 +198,48 @@ public class Menus_Script_Handler : MonoBehaviour, IGSSInAppPurchases
     /// World numbers outside 1 to 3 still set inWorldSelection, so the next back press resets the
     /// world view without changing anything visible first.
     /// </summary>
-    public void selectedWordl(int temp)
+    public void selectedWordl(int world)
     {
         inWorldSelection = true;
-        if (temp == 1)
+        if (world == 1)
         {
             world1.SetActive(true);
             world2.SetActive(false);
             world3.SetActive(false);
-            StartCoroutine(delayedWorldAniamtion(temp));
+            StartCoroutine(delayedWorldAniamtion(world));
         }
-        if (temp == 2)
+        if (world == 2)
         {
             world1.SetActive(false);
             world2.SetActive(true);
             world3.SetActive(false);
-            StartCoroutine(delayedWorldAniamtion(temp));
+            StartCoroutine(delayedWorldAniamtion(world));
         }
-        if (temp == 3)
+        if (world == 3)
         {
             world1.SetActive(false);
             world2.SetActive(false);
             world3.SetActive(true);
-            StartCoroutine(delayedWorldAniamtion(temp));
+            StartCoroutine(delayedWorldAniamtion(world));
         }
     }
 
-    IEnumerator delayedWorldAniamtion(int tempWorld)
+    IEnumerator delayedWorldAniamtion(int world)
     {
         // The short delay pushes the full image and level list to a later frame than the world
         // toggles done by selectedWordl.
         yield return new WaitForSeconds(0.01f);
-        if (tempWorld == 1)
+        if (world == 1)
         {
             world1_FullImage.SetActive(true);
             world1_Levels.SetActive(true);
         }
-        if (tempWorld == 2)
+        if (world == 2)
         {
             world2_FullImage.SetActive(true);
             world2_Levels.SetActive(true);
         }
-        if (tempWorld == 3)
+        if (world == 3)
         {
             world3_FullImage.SetActive(true);
             world3_Levels.SetActive(true);

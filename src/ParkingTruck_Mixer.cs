@@ -98,9 +98,9 @@ public class ParkingTruck_Mixer : MonoBehaviour {
 		}
 	}
 
-	IEnumerator delayed_TurnOff(GameObject temp){
+	IEnumerator delayed_TurnOff(GameObject helper){
 		yield return new WaitForSeconds (1.5f);
-		temp.SetActive (false);
+		helper.SetActive (false);
 	}
 
 	void OnTriggerStay(Collider col){
@@ -130,8 +130,8 @@ public class ParkingTruck_Mixer : MonoBehaviour {
 
 	}
 
-	public void displaySecondary_Objective(string st){
-		gsh.secondaryDailoug (st);
+	public void displaySecondary_Objective(string text){
+		gsh.secondaryDailoug (text);
 	}
 
 	/// <summary>

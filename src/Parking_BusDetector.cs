@@ -121,9 +121,9 @@ public class Parking_BusDetector : MonoBehaviour {
 		GetComponent<Rigidbody> ().isKinematic = true;
 	}
 
-	IEnumerator delayed_TurnOff(GameObject temp){
+	IEnumerator delayed_TurnOff(GameObject helper){
 		yield return new WaitForSeconds (1.0f);
-		temp.SetActive (false);
+		helper.SetActive (false);
 	}
 
 	public void showAllButtons_GP(){

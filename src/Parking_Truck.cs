@@ -246,10 +246,10 @@ public class Parking_Truck : MonoBehaviour {
     /// Waits one second, then applies the control switch. true switches to dumper truck driving;
     /// false switches to excavator digging with the vehicle's cameras turned off.
     /// </summary>
-    IEnumerator delayed_dumpTruckSpawn(bool tmp) {
+    IEnumerator delayed_dumpTruckSpawn(bool toDumperTruck) {
         yield return new WaitForSeconds(1);
 
-        if (tmp) {
+        if (toDumperTruck) {
             vcs.using_escavatorControls = false;
             vcs.using_dumper_truck = true;
             vcs.dumper_truk_camera_settings();
@@ -278,9 +278,9 @@ public class Parking_Truck : MonoBehaviour {
         }
     }
 
-    IEnumerator delayed_TurnOff(GameObject temp) {
+    IEnumerator delayed_TurnOff(GameObject helper) {
         yield return new WaitForSeconds(1);
-        temp.SetActive(false);
+        helper.SetActive(false);
     }
 
 
@@ -288,10 +288,10 @@ public class Parking_Truck : MonoBehaviour {
     /// Freezes the truck half a second after parking. Only level 1 moves straight on to loading
     /// with the excavator.
     /// </summary>
-    IEnumerator delayed_TruckResponse(GameObject temp) {
+    IEnumerator delayed_TruckResponse(GameObject arrow) {
         yield return new WaitForSeconds(0.5f);
         this.gameObject.GetComponent<Rigidbody>().isKinematic = true;
-        temp.SetActive(false);
+        arrow.SetActive(false);
         if (levelNumber_1) {
             displaySecondary_Objective("使用挖掘机把沙子装到车上");
             gsh.change_cameras_Esc();
@@ -299,8 +299,8 @@ public class Parking_Truck : MonoBehaviour {
         }
     }
 
-    public void displaySecondary_Objective(string st) {
-        gsh.secondaryDailoug(st);
+    public void displaySecondary_Objective(string text) {
+        gsh.secondaryDailoug(text);
     }
 
     public void escavator_Initalizing() {

@@ -116,17 +116,17 @@ public class RoadPainterDetector : MonoBehaviour {
 
 				if (col.transform.parent.tag=="Paint_White" || col.transform.parent.tag=="Paint_Yellow") {
 					Debug.Log ("Enter in paint white");
-					bool tmp = false;
+					bool unpaintedTile = false;
 					// A group counts once: only when every child tile's renderer is off.
 					// isHintCompleted then stops it from counting again on later exits.
 					if (!col.transform.parent.GetComponent<IsRoadPaintingHintPainted> ().isHintCompleted) {
 						for (int i = 0; i < col.transform.parent.childCount; i++) {
 							if (col.transform.parent.GetChild (i).GetComponent<MeshRenderer> ().enabled) {
 
-								tmp = true;
+								unpaintedTile = true;
 							}
 						}
-						if (tmp == false) {
+						if (unpaintedTile == false) {
 							paintedTiles++;
 							col.transform.parent.GetComponent<IsRoadPaintingHintPainted> ().isHintCompleted = true;
 						}
@@ -141,15 +141,15 @@ public class RoadPainterDetector : MonoBehaviour {
 
             }
             if (col.transform.parent && (col.transform.parent.tag == "Paint_White" || col.transform.parent.tag == "Paint_Yellow")) {
-                bool tmp = false;
+                bool unpaintedTile = false;
                 if (!col.transform.parent.GetComponent<IsRoadPaintingHintPainted>().isHintCompleted) {
                     for (int i = 0; i < col.transform.parent.childCount; i++) {
                         if (col.transform.parent.GetChild(i).GetComponent<MeshRenderer>().enabled) {
 
-                            tmp = true;
+                            unpaintedTile = true;
                         }
                     }
-                    if (tmp == false) {
+                    if (unpaintedTile == false) {
                         paintedTiles++;
                         col.transform.parent.GetComponent<IsRoadPaintingHintPainted>().isHintCompleted = true;
                     }
@@ -163,20 +163,20 @@ public class RoadPainterDetector : MonoBehaviour {
     /// Hides the hint tile at once so the group check can see it as painted. Child 0 is the yellow
     /// mark and child 1 the white one.
     /// </summary>
-    IEnumerator delayed_Road_Painted(GameObject temp) {
+    IEnumerator delayed_Road_Painted(GameObject tile) {
 
-        temp.GetComponent<MeshRenderer>().enabled = false;
+        tile.GetComponent<MeshRenderer>().enabled = false;
         if (paintColor_Yellow && !paintColor_White) {
-            temp.transform.GetChild(0).gameObject.SetActive(true);
+            tile.transform.GetChild(0).gameObject.SetActive(true);
         }
         if (paintColor_White) {
-            temp.transform.GetChild(1).gameObject.SetActive(true);
+            tile.transform.GetChild(1).gameObject.SetActive(true);
         }
 
         yield return new WaitForSeconds(0.5f);
 
         // Turns off the collider half a second later so the painted tile triggers nothing more.
-        temp.GetComponent<BoxCollider>().enabled = false;
+        tile.GetComponent<BoxCollider>().enabled = false;
     }
 
 

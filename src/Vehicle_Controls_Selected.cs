@@ -468,15 +468,15 @@ public class Vehicle_Controls_Selected : MonoBehaviour {
 	/// true shows the particles and starts the loop; false only hides the particles. Neither runs
 	/// if the tipper was moved the other way in the meantime.
 	/// </summary>
-	IEnumerator delayedDumperRoadTar(bool temp){
+	IEnumerator delayedDumperRoadTar(bool raised){
 		yield return new WaitForSeconds(2f);
-		if (temp != tipperUp) yield break;
-		if (temp) {
+		if (raised != tipperUp) yield break;
+		if (raised) {
 			GameObject.Find ("Dumper Dumping Sound Looping").GetComponent<AudioSource> ().Play ();
 
 		}
 
-		tarParticles.SetActive (temp);
+		tarParticles.SetActive (raised);
 	}
 
 	//mixer functions
