@@ -8,7 +8,7 @@ public class GameplayTests
     static string Scene() { return SceneManager.GetActiveScene().name; }
 
     [Fact]
-    public void G1_Level1SecondPartStartsAtTheMarker()
+    public void Level1SecondPartStartsAtTheMarker()
     {
         Gameplay_Script_Handler gsh = Host.Gameplay("Level1");
         PlayerPrefs.SetString("Level1Part1", "done");
@@ -24,7 +24,7 @@ public class GameplayTests
     }
 
     [Fact]
-    public void G1_Level1CutSceneThenContract()
+    public void Level1CutSceneThenContract()
     {
         Gameplay_Script_Handler gsh = Host.Gameplay("Level1", 5);
         EngineHost.Run(0.9f);
@@ -41,7 +41,7 @@ public class GameplayTests
     }
 
     [Fact]
-    public void G1_Level9ThundersEverySevenSeconds()
+    public void Level9ThundersEverySevenSeconds()
     {
         Host.Gameplay("Level9");
         EngineHost.Frame();
@@ -59,7 +59,7 @@ public class GameplayTests
     }
 
     [Fact]
-    public void G1_Level11StormExplosionThenSkip()
+    public void Level11StormExplosionThenSkip()
     {
         Gameplay_Script_Handler gsh = Host.Gameplay("Level11");
         gsh.skip_button11.SetActive(true);
@@ -78,7 +78,7 @@ public class GameplayTests
     }
 
     [Fact]
-    public void G1_Level2SplineCameraThenObjective()
+    public void Level2SplineCameraThenObjective()
     {
         Gameplay_Script_Handler gsh = Host.Gameplay("Level2");
         gsh.cutSceneCamera.SetActive(true);
@@ -94,7 +94,7 @@ public class GameplayTests
     [Theory]
     [InlineData("Level3", 2f)]
     [InlineData("Level4", 6f)]
-    public void G2_ObjectiveDialog(string level, float hidden)
+    public void ObjectiveDialog(string level, float hidden)
     {
         Gameplay_Script_Handler gsh = Host.Gameplay(level);
         gsh.displayObjectiveDialoug = true;
@@ -113,7 +113,7 @@ public class GameplayTests
     }
 
     [Fact]
-    public void G3_PauseStallsTimersUntilResume()
+    public void PauseStallsTimersUntilResume()
     {
         Gameplay_Script_Handler gsh = Host.Gameplay("Level3");
         EngineHost.Frame();
@@ -136,7 +136,7 @@ public class GameplayTests
     [Theory]
     [InlineData(true, "Level3")]
     [InlineData(false, "Main_Menu")]
-    public void G3_RestartAndHome(bool restart, string scene)
+    public void RestartAndHome(bool restart, string scene)
     {
         Gameplay_Script_Handler gsh = Host.Gameplay("Level3");
         EngineHost.Frame();
@@ -149,7 +149,7 @@ public class GameplayTests
     }
 
     [Fact]
-    public void G4_LevelCompleteFirstResultWins()
+    public void LevelCompleteFirstResultWins()
     {
         Gameplay_Script_Handler gsh = Host.Gameplay("Level3");
         PlayerPrefs.SetInt("already_level_unlocked", 3);
@@ -170,7 +170,7 @@ public class GameplayTests
     [Theory]
     [InlineData(false)]
     [InlineData(true)]
-    public void G4_LevelFailStopsLaterResults(bool crane)
+    public void LevelFailStopsLaterResults(bool crane)
     {
         Gameplay_Script_Handler gsh = Host.Gameplay("Level5");
         PlayerPrefs.SetInt("already_level_unlocked", 5);
@@ -195,7 +195,7 @@ public class GameplayTests
     [InlineData("Level3", 5, "", 0, "")]
     [InlineData("Level6", 6, "", 7, "")]
     [InlineData("Level7", 6, "", 8, "")]
-    public void G4_UnlockRules(string level, int already, string tasks, int unlocked, string world)
+    public void UnlockRules(string level, int already, string tasks, int unlocked, string world)
     {
         Gameplay_Script_Handler gsh = Host.Gameplay(level);
         if (already > 0) PlayerPrefs.SetInt("already_level_unlocked", already);
@@ -209,7 +209,7 @@ public class GameplayTests
     [Theory]
     [InlineData("Level1", "playLevel1", "Level1Tasks")]
     [InlineData("Level2", "playLevel2", "Level1Part2")]
-    public void G4_ReplayClearsItsMarker(string level, string marker, string done)
+    public void ReplayClearsItsMarker(string level, string marker, string done)
     {
         Gameplay_Script_Handler gsh = Host.Gameplay(level);
         PlayerPrefs.SetString(marker, "yes");
@@ -229,7 +229,7 @@ public class GameplayTests
     [InlineData("Level15", "", "Loading", "comingFromGp", "yes")]
     [InlineData("Level12", "", "Loading", "comingFromGp", "")]
     [InlineData("Level5", "Level1Tasks", "Level6", "", "")]
-    public void G5_NextButtonRouting(string level, string done, string next, string key, string value)
+    public void NextButtonRouting(string level, string done, string next, string key, string value)
     {
         Gameplay_Script_Handler gsh = Host.Gameplay(level);
         foreach (string k in done.Split(',')) if (k != "") PlayerPrefs.SetString(k, "done");
@@ -245,7 +245,7 @@ public class GameplayTests
     [Theory]
     [InlineData("Level3")]
     [InlineData("Level8")]
-    public void G6_CameraButtonCycles(string level)
+    public void CameraButtonCycles(string level)
     {
         Gameplay_Script_Handler gsh = Host.Gameplay(level);
         Rigidbody painter = Host.Add<Rigidbody>("Road Painter");
@@ -265,7 +265,7 @@ public class GameplayTests
     [Theory]
     [InlineData("Level3", true)]
     [InlineData("Level10", false)]
-    public void G7_SecondaryDialog(string level, bool buttonsBack)
+    public void SecondaryDialog(string level, bool buttonsBack)
     {
         Gameplay_Script_Handler gsh = Host.Gameplay(level);
         EngineHost.Frame();
@@ -281,7 +281,7 @@ public class GameplayTests
     }
 
     [Fact]
-    public void G7_TogglesAndLightingLoop()
+    public void TogglesAndLightingLoop()
     {
         Gameplay_Script_Handler gsh = Host.Gameplay("Level5");
         gsh.busLightButton.AddComponent<Image>();

@@ -21,7 +21,7 @@ public class MenuTests
     static string Levels(Menus_Script_Handler menu) { return MainMenuScene.Open(menu.level); }
 
     [Fact]
-    public void M1_OpeningTheMenu()
+    public void OpeningTheMenu()
     {
         Menus_Script_Handler menu = Open();
         Assert.Contains("Showing banner", Host.Log);
@@ -47,7 +47,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void M2_LevelSelectionAndWorlds()
+    public void LevelSelectionAndWorlds()
     {
         Menus_Script_Handler menu = Open();
         menu.playButton();
@@ -101,7 +101,7 @@ public class MenuTests
     [InlineData(2, "Level1", "no", "done")]
     [InlineData(3, "Level2", "yes", "")]
     [InlineData(4, "Level2", "no", "done")]
-    public void M3_PlayingALevel(int button, string scene, string replay, string done)
+    public void PlayingALevel(int button, string scene, string replay, string done)
     {
         Menus_Script_Handler menu = Open();
         if (button == 0) menu.PlayLevel(4);
@@ -114,7 +114,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void M4_MusicOnOff()
+    public void MusicOnOff()
     {
         Menus_Script_Handler menu = Open();
         menu.setMusic(0);
@@ -128,7 +128,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void M5_MoreButtonsPanel()
+    public void MoreButtonsPanel()
     {
         Menus_Script_Handler menu = Open();
         menu.movement_of_other_Buttons();
@@ -145,7 +145,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void M6_PurchasesAreRefused()
+    public void PurchasesAreRefused()
     {
         Menus_Script_Handler menu = Open();
         menu.playButton();
@@ -158,7 +158,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void M6_PaidRemoveAdsHidesTheButtonAndAds()
+    public void PaidRemoveAdsHidesTheButtonAndAds()
     {
         Menus_Script_Handler menu = Open();
         GSSInAppPurchases.pays = true;
@@ -173,7 +173,7 @@ public class MenuTests
     [Theory]
     [InlineData(true)]
     [InlineData(false)]
-    public void M6_UnlockAllOpensEverything(bool throughStore)
+    public void UnlockAllOpensEverything(bool throughStore)
     {
         Menus_Script_Handler menu = Open();
         menu.playButton();
@@ -192,7 +192,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void M7_NextLevelGift()
+    public void NextLevelGift()
     {
         Menus_Script_Handler menu = Open();
         menu.playButton();
@@ -212,7 +212,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void M8_RateMoreAppsAndExit()
+    public void RateMoreAppsAndExit()
     {
         Menus_Script_Handler menu = Open();
         ConsoliAds.Instance.adIDList.gpRateUsURL = "market://details?id=rate";

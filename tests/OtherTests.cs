@@ -10,7 +10,7 @@ public class OtherTests
     static void Near(float expected, float actual, float within = 0.05f) { Assert.InRange(actual, expected - within, expected + within); }
 
     [Fact]
-    public void X1_LoadingImagesThenMenu()
+    public void LoadingImagesThenMenu()
     {
         Host.Reset("Loading");
         LoadingImagesScript loading = Host.Wire(Host.Add<LoadingImagesScript>());
@@ -21,7 +21,7 @@ public class OtherTests
     }
 
     [Fact]
-    public void X2_OneCornerColourShifts()
+    public void OneCornerColourShifts()
     {
         Host.Reset("Main_Menu");
         uCPf.GradationUI ui = Host.Add<BackGroundEffect>().GetComponent<uCPf.GradationUI>();
@@ -36,7 +36,7 @@ public class OtherTests
     [InlineData(false, "Come back", "(1, 86400000, Assembly-CSharp, Come back, Come back, 86400000, 1, 1, 1, app_icon, app_icon, 16729156, com.unity3d.player.UnityPlayerActivity)")]
     [InlineData(true, "Come back", "(1, 120000, Assembly-CSharp, TEST NOTIFICATION. DEBUG MODE IS ON., TEST NOTIFICATION. DEBUG MODE IS ON., 120000, 1, 1, 1,")]
     [InlineData(true, "", null)]
-    public void X3_RepeatingNotification(bool debug, string text, string call)
+    public void RepeatingNotification(bool debug, string text, string call)
     {
         Host.Reset("Main_Menu");
         LocalNotification notification = Host.Add<LocalNotification>();
@@ -51,7 +51,7 @@ public class OtherTests
     }
 
     [Fact]
-    public void X4_X5_OpenBrowserAndBuDan()
+    public void OpenBrowserAndBuDan()
     {
         Host.Reset("Main_Menu");
         Host.Add<OpenBrowser>().OpenHTML("https://example.org/privacy");
@@ -63,7 +63,7 @@ public class OtherTests
     }
 
     [Fact]
-    public void X6_AdKitSampleButtons()
+    public void AdKitSampleButtons()
     {
         Host.Reset("Main_Menu");
         exampleScript sample = Host.Add<exampleScript>();
@@ -78,7 +78,7 @@ public class OtherTests
     }
 
     [Fact]
-    public void X7_ArrowsScrubAlongThePath()
+    public void ArrowsScrubAlongThePath()
     {
         Host.Reset("Main_Menu");
         GameObject character = Host.Make("Character");
@@ -104,7 +104,7 @@ public class OtherTests
     }
 
     [Fact]
-    public void X8_MotionScripts()
+    public void MotionScripts()
     {
         Host.Reset("Level3");
         Transform move = Host.Add<MoveSample>().transform, rotate = Host.Add<RotateSample>().transform, icon = Host.Add<IconRotater>().transform;
@@ -132,7 +132,7 @@ public class OtherTests
     }
 
     [Fact]
-    public void X9_SharedOrOwnMaterial()
+    public void SharedOrOwnMaterial()
     {
         Host.Reset("Level3");
         Material shared = new Material();
@@ -153,7 +153,7 @@ public class OtherTests
     }
 
     [Fact]
-    public void X10_ObjectDictionaryPairs()
+    public void ObjectDictionaryPairs()
     {
         ClearableDictionary d = new ClearableDictionary { values = new List<ObjectKvp>() };
         d["a"] = "1";
@@ -171,7 +171,7 @@ public class OtherTests
     }
 
     [Fact]
-    public void X11_X12_AdColonyCallbacksAndNullCheck()
+    public void AdColonyCallbacksAndNullCheck()
     {
         Host.Reset("Main_Menu");
         CAAdColony adColony = new CAAdColony { type = AdNetworkType.AdColony };

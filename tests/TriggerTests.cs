@@ -34,7 +34,7 @@ public class TriggerTests
     }
 
     [Fact]
-    public void T1_ParkingMeterFillsOnlyInsideANamedSpot()
+    public void ParkingMeterFillsOnlyInsideANamedSpot()
     {
         Gameplay_Script_Handler gsh = Host.Gameplay("Level5");
         Parking_Truck pt = Truck(gsh);
@@ -65,7 +65,7 @@ public class TriggerTests
     [InlineData("levelNumber_12", 2f)]
     [InlineData("levelNumber_13", 2f)]
     [InlineData("levelNumber_14", 2f)]
-    public void T1_ParkingCompletesTheLevel(string flag, float wait)
+    public void ParkingCompletesTheLevel(string flag, float wait)
     {
         Gameplay_Script_Handler gsh = Host.Gameplay("Level5");
         Parking_Truck pt = Truck(gsh);
@@ -81,7 +81,7 @@ public class TriggerTests
     }
 
     [Fact]
-    public void T1_Level1ExcavatorHandOverOnAndOff()
+    public void Level1ExcavatorHandOverOnAndOff()
     {
         Gameplay_Script_Handler gsh = Host.Gameplay("Level1");
         Parking_Truck pt = Truck(gsh);
@@ -107,7 +107,7 @@ public class TriggerTests
     }
 
     [Fact]
-    public void T1_Level10RollerPainterFinish()
+    public void Level10RollerPainterFinish()
     {
         Gameplay_Script_Handler gsh = Host.Gameplay("Level10");
         Parking_Truck pt = Truck(gsh);
@@ -135,7 +135,7 @@ public class TriggerTests
     }
 
     [Fact]
-    public void T1_Level15HandOvers()
+    public void Level15HandOvers()
     {
         Gameplay_Script_Handler gsh = Host.Gameplay("Level15");
         Parking_Truck excavator = Truck(gsh, "Escavator"), dumper = Truck(gsh);
@@ -164,7 +164,7 @@ public class TriggerTests
     }
 
     [Fact]
-    public void T2_BusWorkersLeaveThenBoard()
+    public void BusWorkersLeaveThenBoard()
     {
         Gameplay_Script_Handler gsh = Host.Gameplay("Level5");
         GameObject go = Host.Make("Bus");
@@ -210,7 +210,7 @@ public class TriggerTests
     }
 
     [Fact]
-    public void T3_MixerFillsThenPoursAtTheFinalSpot()
+    public void MixerFillsThenPoursAtTheFinalSpot()
     {
         Gameplay_Script_Handler gsh = Host.Gameplay("Level2");
         AudioSource pour = Host.Sound("Dumper Dumping Sound");
@@ -266,7 +266,7 @@ public class TriggerTests
     }
 
     [Fact]
-    public void T4_ThreeBucketLoadsHandOverTheTruck()
+    public void ThreeBucketLoadsHandOverTheTruck()
     {
         Gameplay_Script_Handler gsh = Host.Gameplay("Level1");
         Hand_Over_Dump_Truck hand = Bucket(gsh);
@@ -288,7 +288,7 @@ public class TriggerTests
     }
 
     [Fact]
-    public void T4_ThreeQuickSandThrowsComplete()
+    public void ThreeQuickSandThrowsComplete()
     {
         Gameplay_Script_Handler gsh = Host.Gameplay("Level15");
         Hand_Over_Dump_Truck hand = Bucket(gsh);
@@ -311,7 +311,7 @@ public class TriggerTests
     }
 
     [Fact]
-    public void T5_HintsPlacedSpotBySpot()
+    public void HintsPlacedSpotBySpot()
     {
         Gameplay_Script_Handler gsh = Host.Gameplay("Level3");
         HintDetected_SpawnSecond first = Host.Wire(Host.Add<HintDetected_SpawnSecond>("Upper Board Part Hint 1 (1)"));
@@ -336,7 +336,7 @@ public class TriggerTests
     }
 
     [Fact]
-    public void T6_MixerHintButtonOnce()
+    public void MixerHintButtonOnce()
     {
         Host.Reset("Level2");
         Hint_Displayer_HelpUser hint = Host.Wire(Host.Add<Hint_Displayer_HelpUser>());
@@ -354,7 +354,7 @@ public class TriggerTests
     }
 
     [Fact]
-    public void T7_TipButtonWhileTheDumpTruckIsInside()
+    public void TipButtonWhileTheDumpTruckIsInside()
     {
         Gameplay_Script_Handler gsh = Host.Gameplay("Level6");
         GameObject button = Host.Make("Tip");
@@ -382,7 +382,7 @@ public class TriggerTests
     }
 
     [Fact]
-    public void T8_PaintingPatchesAndTheFinalSpot()
+    public void PaintingPatchesAndTheFinalSpot()
     {
         Gameplay_Script_Handler gsh = Host.Gameplay("Level8");
         PainterDetectionScript patch = Host.Wire(Spot("Road Painter Hint (22)", 2).AddComponent<PainterDetectionScript>());
@@ -409,7 +409,7 @@ public class TriggerTests
     [InlineData("Level8", false, 21)]
     [InlineData("Level10", false, 10)]
     [InlineData("Level14", true, 37)]
-    public void T9_RoadPaintGroupsCountToTheSceneTotal(string level, bool twoSided, int total)
+    public void RoadPaintGroupsCountToTheSceneTotal(string level, bool twoSided, int total)
     {
         Host.Reset(level);
         AudioSource sound = Host.Sound("Applying Paint Sound");
@@ -440,7 +440,7 @@ public class TriggerTests
     }
 
     [Fact]
-    public void T10_PainterPanelsAndFinale()
+    public void PainterPanelsAndFinale()
     {
         Gameplay_Script_Handler gsh = Host.Gameplay("Level4");
         Host.Sound("Applying Paint Sound");
@@ -466,7 +466,7 @@ public class TriggerTests
     }
 
     [Fact]
-    public void T11_PainterTutorialOncePerInstall()
+    public void PainterTutorialOncePerInstall()
     {
         Host.Reset("Level8");
         PainterCamera_Effect effect = Host.Wire(Host.Add<PainterCamera_Effect>());

@@ -27,7 +27,7 @@ public class VehicleTests
     [InlineData("using_MixerTruck", "MixerTruck")]
     [InlineData("using_pickUpBus", "Bus")]
     [InlineData("using_RoadPainter", "RoadPainter")]
-    public void V1_CameraPresetPerVehicle(string flag, string view)
+    public void CameraPresetPerVehicle(string flag, string view)
     {
         Vehicle_Controls_Selected vcs = Vehicle("Level3", out _);
         typeof(Vehicle_Controls_Selected).GetField(flag).SetValue(vcs, true);
@@ -39,7 +39,7 @@ public class VehicleTests
     }
 
     [Fact]
-    public void V2_ExcavatorJoysticksAndForearmLimits()
+    public void ExcavatorJoysticksAndForearmLimits()
     {
         Vehicle_Controls_Selected vcs = Vehicle("Level3", out _);
         vcs.using_escavatorControls = true;
@@ -64,7 +64,7 @@ public class VehicleTests
     [Theory]
     [InlineData("Level3", -28f)]
     [InlineData("Level11", -24f)]
-    public void V3_CraneRotationRopeAndHand(string level, float handStop)
+    public void CraneRotationRopeAndHand(string level, float handStop)
     {
         Vehicle_Controls_Selected vcs = Vehicle(level, out Gameplay_Script_Handler gsh);
         vcs.using_craneMachinery = true;
@@ -94,7 +94,7 @@ public class VehicleTests
     }
 
     [Fact]
-    public void V4_DumperTipperInLevel1()
+    public void DumperTipperInLevel1()
     {
         Vehicle_Controls_Selected vcs = Vehicle("Level1", out Gameplay_Script_Handler gsh);
         vcs.dumperButton.AddComponent<Button>();
@@ -118,7 +118,7 @@ public class VehicleTests
     }
 
     [Fact]
-    public void V5_RoadPatcherTar()
+    public void RoadPatcherTar()
     {
         Vehicle_Controls_Selected vcs = Vehicle("Level6", out _);
         vcs.dumperButton.AddComponent<Image>();
@@ -142,7 +142,7 @@ public class VehicleTests
     }
 
     [Fact]
-    public void V6_MixerPourFillsTheStationThenPumping()
+    public void MixerPourFillsTheStationThenPumping()
     {
         Vehicle_Controls_Selected vcs = Vehicle("Level2", out Gameplay_Script_Handler gsh);
         vcs.using_MixerTruck = true;
@@ -175,7 +175,7 @@ public class VehicleTests
     }
 
     [Fact]
-    public void V7_BusDoors()
+    public void BusDoors()
     {
         Vehicle_Controls_Selected vcs = Vehicle("Level5", out Gameplay_Script_Handler gsh);
         vcs.busDoorState_Button.AddComponent<Button>();
